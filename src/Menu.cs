@@ -43,12 +43,11 @@ public class Menu : MonoBehaviour {
             volumeEfeitos.value = PlayerPrefs.GetFloat("volumeEfeitos");
             somGeral.SetFloat("VolumeEfeitos", PlayerPrefs.GetFloat("volumeEfeitos"));
         }
-        // Sensitivity 4 is the value skipped on load, so the slider keeps its own value; a missing
-        // key reads as 0 and is applied.
-        if(PlayerPrefs.GetFloat("sensibilidadeHorizontal") != 4) {
+        // A missing key reads as 0 and is skipped, so the slider keeps its own value.
+        if(PlayerPrefs.GetFloat("sensibilidadeHorizontal") != 0) {
             sensibilidadeHorizontal.value = PlayerPrefs.GetFloat("sensibilidadeHorizontal");
         }
-        if(PlayerPrefs.GetFloat("sensibilidadeVertical") != 4) {
+        if(PlayerPrefs.GetFloat("sensibilidadeVertical") != 0) {
             sensibilidadeVertical.value = PlayerPrefs.GetFloat("sensibilidadeVertical");
         }
         // A missing key reads as 0, which selects quality level 0 unless the current level is

@@ -47,14 +47,14 @@ public class MenuJogo : MonoBehaviour
             volumeEfeitos.value = PlayerPrefs.GetFloat("volumeEfeitos");
             somGeral.SetFloat("VolumeEfeitos", PlayerPrefs.GetFloat("volumeEfeitos"));
         }
-        // A stored 4 is skipped, so the player controller keeps its own sensitivity value, not the
-        // slider's.
-        if (PlayerPrefs.GetFloat("sensibilidadeHorizontal") != 4)
+        // A missing key reads as 0 and is skipped, so the slider and the player controller keep
+        // their own values.
+        if (PlayerPrefs.GetFloat("sensibilidadeHorizontal") != 0)
         {
             sensibilidadeHorizontal.value = PlayerPrefs.GetFloat("sensibilidadeHorizontal");
             sistemaJogador.sensibilidadeHorizontal = PlayerPrefs.GetFloat("sensibilidadeHorizontal");
         }
-        if (PlayerPrefs.GetFloat("sensibilidadeVertical") != 4)
+        if (PlayerPrefs.GetFloat("sensibilidadeVertical") != 0)
         {
             sensibilidadeVertical.value = PlayerPrefs.GetFloat("sensibilidadeVertical");
             sistemaJogador.sensibilidadeVertical = PlayerPrefs.GetFloat("sensibilidadeVertical");
