@@ -235,6 +235,12 @@ public class Hospedeiro
             Mundo.Escreve($"  {objeto.name}{(objeto.activeSelf ? "" : " (inativo)")}{(posicao.Equals(Vector3.zero) ? "" : $" em {posicao}")}");
             foreach (var estado in objeto.GetComponents<Component>().Select(c => c.Estado).Where(e => e != null))
                 Mundo.Escreve($"    {estado}");
+            // A script's public numbers and flags, as the inspector shows them.
+            foreach (var script in objeto.GetComponents<MonoBehaviour>())
+            {
+                var campos = script.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(c => c.FieldType.IsPrimitive);
+                if (campos.Any()) Mundo.Escreve($"    {script.GetType().Name}: {string.Join(", ", campos.Select(c => $"{c.Name} {c.GetValue(script)}"))}");
+            }
         }
     }
 }
