@@ -788,7 +788,7 @@ public class Servidor : MonoBehaviour
         // Animação de parar o jogador
         animJogador.SetFloat("vertical", tempoAnimacao, 0.5f, Time.deltaTime);
         // Reaching 0 ends the stop once: the fire and propulsion sound go off, and
-        // horizontalFoiChecado blocks a repeat until IniciarGiro re-arms it.
+        // horizontalFoiChecado blocks a repeat until the next stop or IniciarGiro re-arms it.
         if (horizontalFoiChecado == false && animJogador.GetFloat("vertical") <= 0) 
         {
             // Resetar os efeitos
@@ -806,6 +806,7 @@ public class Servidor : MonoBehaviour
     void DesLigouIgnicao() 
     {
         podeMover = false; 
+        horizontalFoiChecado = false;
         podeParar = true; // Caso o jogador soltou o botão, permita com que a animação de "andar" diminua e chegar no "idle"
         controladorJogador.PararJogador(); // Voltar a velocidade original do jogador
     }
