@@ -26,10 +26,19 @@ static class Jogo
         .Concat(Tecla("Espaco")).Append("espera 10.1")
         .Concat(Tecla("Espaco")).Append("espera 0.5").ToArray();
 
+    /// <summary>Key 2 and the animation event that sends the wave out.</summary>
+    public static readonly string[] Onda = Tecla("2").Append("evento Jogador AnimaOnda").ToArray();
+
     /// <summary>From step 16: a wave absorbs 20 asteroids, the boss stage begins and the wave ends.</summary>
-    public static readonly string[] VinteAsteroides = Tecla("2").Append("evento Jogador AnimaOnda")
-        .Concat(Enumerable.Range(1, 20).SelectMany(i => new[] { $"toca Onda MiniAsteroide{i}", $"evento MiniAsteroide{i} FinalAbsorvido" }))
-        .Append("evento Onda TerminaEfeito").ToArray();
+    public static readonly string[] VinteAsteroides = Onda.Concat(Absorve("MiniAsteroide", 1, 20)).Append("evento Onda TerminaEfeito").ToArray();
+
+    /// <summary>From step 16: the boss stage and the dialogue up to objective 6.</summary>
+    public static readonly string[] AteObjetivo6 = AteDialogo16.Concat(VinteAsteroides).Append("espera 5.1")
+        .Concat(Enumerable.Range(0, 5).SelectMany(_ => Tecla("Espaco"))).ToArray();
+
+    /// <summary>The wave touches each target, and its "Absorvido" animation ends.</summary>
+    public static string[] Absorve(string nome, int de, int ate) =>
+        Enumerable.Range(de, ate - de + 1).SelectMany(i => new[] { $"toca Onda {nome}{i}", $"evento {nome}{i} FinalAbsorvido" }).ToArray();
 
     public static string[] Tecla(string tecla) => new[] { $"aperta {tecla}", $"solta {tecla}" };
 
