@@ -12,7 +12,7 @@ public class VooTests
     static float Rapidez(string bloco)
     {
         var v = Regex.Match(bloco, @"velocidade \((\S+), (\S+), (\S+)\)").Groups;
-        return new[] { 1, 2, 3 }.Select(i => float.Parse(v[i].Value, CultureInfo.InvariantCulture)).Sum(x => x * x) is var q ? MathF.Sqrt(q) : 0;
+        return MathF.Sqrt(new[] { 1, 2, 3 }.Select(i => float.Parse(v[i].Value, CultureInfo.InvariantCulture)).Sum(x => x * x));
     }
 
     static string Rotacao(string bloco) => Regex.Match(bloco, @"rotação \(.*\)").Value;
@@ -47,7 +47,8 @@ public class VooTests
         var saida = Jogo.Roda("Jogo", Jogo.Passo0, Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 3",
             Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 3");
         Assert.Equal(2, Regex.Matches(saida, "fogoCombustor: desliga").Count);
-        Assert.Equal(2, Regex.Matches(saida, "tocaTraje: toca efeitoDesligaPropulsor").Count - 1);
+        // The scene's start plays the shutdown clip once, then each stop plays it.
+        Assert.Equal(3, Regex.Matches(saida, "tocaTraje: toca efeitoDesligaPropulsor").Count);
     }
 
     [Fact]
