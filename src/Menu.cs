@@ -50,9 +50,8 @@ public class Menu : MonoBehaviour {
         if(PlayerPrefs.GetFloat("sensibilidadeVertical") != 0) {
             sensibilidadeVertical.value = PlayerPrefs.GetFloat("sensibilidadeVertical");
         }
-        // A missing key reads as 0, which selects quality level 0 unless the current level is
-        // already 0.
-        if(PlayerPrefs.GetInt("qualidadeGrafica") != QualitySettings.GetQualityLevel()) {
+        // A missing key reads as the current level, so the default quality is kept.
+        if(PlayerPrefs.GetInt("qualidadeGrafica", QualitySettings.GetQualityLevel()) != QualitySettings.GetQualityLevel()) {
             qualidadeGrafico.value = PlayerPrefs.GetInt("qualidadeGrafica");
             QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("qualidadeGrafica"));
         }

@@ -59,8 +59,9 @@ public class MenuJogo : MonoBehaviour
             sensibilidadeVertical.value = PlayerPrefs.GetFloat("sensibilidadeVertical");
             sistemaJogador.sensibilidadeVertical = PlayerPrefs.GetFloat("sensibilidadeVertical");
         }
-        // Reapplies the saved quality level only when it differs; a missing key reads as 0.
-        if (PlayerPrefs.GetInt("qualidadeGrafica") != QualitySettings.GetQualityLevel())
+        // Reapplies the saved quality level only when it differs; a missing key reads as the
+        // current level.
+        if (PlayerPrefs.GetInt("qualidadeGrafica", QualitySettings.GetQualityLevel()) != QualitySettings.GetQualityLevel())
         {
             qualidadeGrafico.value = PlayerPrefs.GetInt("qualidadeGrafica");
             QualitySettings.SetQualityLevel(PlayerPrefs.GetInt("qualidadeGrafica"));

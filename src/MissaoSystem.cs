@@ -93,7 +93,11 @@ public class MissaoSystem : MonoBehaviour
                 apareceuAviso = true;
             }
 
-            contarPreenchimento += Time.deltaTime;
+            // While the fill runs, it already advances the shared timer.
+            if (!podePreencher)
+            {
+                contarPreenchimento += Time.deltaTime;
+            }
 
             // 5 seconds after completion the dialogue for the new objective opens; MissaoCumprida
             // has already incremented missaoAtual, so these indices are the objective that comes
@@ -244,14 +248,14 @@ public class MissaoSystem : MonoBehaviour
                 missaoSlider.value = 0f;
             }
 
-            // 20 asteroids at 0.05 each reach 1.0, which starts the boss stage.
+            // 20 asteroids at 0.05 each reach 1.0, which starts the boss stage once, in objective 5.
             if (asteroidesColetados < 20)
             {
                 asteroidesColetados += 1;
                 missaoSlider.value += 0.05f;
             }
 
-            if (asteroidesColetados == 20)
+            if (asteroidesColetados == 20 && missaoAtual == 5)
             {
                 sistemaCinema.sistemaSom.TocaMusicaChefao();
                 DesativaObjetivo();

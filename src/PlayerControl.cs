@@ -62,7 +62,7 @@ public class PlayerControl : MonoBehaviour
         // rotaciona a nave 360 graus
         if (podeRotacionar)
         {
-            transform.Rotate(transform.rotation.x, transform.rotation.y, transform.rotation.z + novaRotacao);
+            transform.Rotate(0, 0, novaRotacao * velocidadeRotacao * Time.deltaTime);
         }
 
         // move a nave para a frente e para os lados
@@ -70,8 +70,8 @@ public class PlayerControl : MonoBehaviour
         {
             // novaVelocidade.x drives forward and .z drives sideways; y is unused.
             velocidadeDesejada =
-                corpoJogador.transform.forward * novaVelocidade.x * velocidadeMovimento
-                + corpoJogador.transform.right * novaVelocidade.z * velocidadeMovimento;
+                corpoJogador.transform.forward * novaVelocidade.x
+                + corpoJogador.transform.right * novaVelocidade.z;
 
             corpoJogador.linearVelocity = Vector3.Lerp(corpoJogador.linearVelocity, velocidadeDesejada, suavizaMovimento * Time.deltaTime);
         }
@@ -241,7 +241,7 @@ public class PlayerControl : MonoBehaviour
             podeMover = false;
         }
 
-        // Releasing any one action drops the rate to idle even if another is still held.
+        // Releasing one action drops the rate to that of the actions still held, or to idle.
         ResetaConsumoCombustivel();
     }
 
@@ -338,17 +338,17 @@ public class PlayerControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Idle drain is 1 per second, or 2 in turbo.
+    /// Idle drain is 1 per second, or 2 in turbo; an action still held keeps its own rate.
     /// </summary>
     void ResetaConsumoCombustivel()
     {
         if (!modoTurbo)
         {
-            consumoCombustivel = 1;
+            consumoCombustivel = podeRotacionar ? 8 : podeGirar ? 4 : podeMover ? 2 : 1;
         }
         else
         {
-            consumoCombustivel = 2;
+            consumoCombustivel = podeRotacionar ? 12 : podeGirar ? 8 : podeMover ? 4 : 2;
         }
     }
 }

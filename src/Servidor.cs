@@ -565,6 +565,7 @@ public class Servidor : MonoBehaviour
         LigaFogoCombustor();
 
         ZeraTempoAnimacao();
+        podeParar = false; // A restart ends any stop ramp still running
 
         // The guard keeps PodeMover from being called again while already moving.
         if (podeMover == false) 
@@ -698,7 +699,7 @@ public class Servidor : MonoBehaviour
             }
 
             // Faça a mesma situação mas respectivo aos valores negativos
-            if (animJogador.GetFloat("horizontal") < 0 && animJogador.GetFloat("horizontal") <= 0.5f)
+            if (animJogador.GetFloat("horizontal") < 0 && animJogador.GetFloat("horizontal") >= -0.5f)
             {
                 animJogador.SetFloat("horizontal", tempoAnimacaoGiro, 0.5f, Time.deltaTime);
                 if (animJogador.GetFloat("horizontal") >= 0)
@@ -727,7 +728,7 @@ public class Servidor : MonoBehaviour
             }
 
             // Realize a mesma coisa mas nos valores negativos
-            if (animJogador.GetFloat("horizontal") < -0.5f && animJogador.GetFloat("horizontal") >= -0.5f)
+            if (animJogador.GetFloat("horizontal") < -0.5f)
             {
                 animJogador.SetFloat("horizontal", -0.5f);
                 ChecaTempoGiro();

@@ -10,7 +10,7 @@ namespace UnityEngine
 
         public static float GetFloat(string chave) => valores.TryGetValue(chave, out var valor) && valor is float f ? f : 0f;
 
-        public static int GetInt(string chave) => valores.TryGetValue(chave, out var valor) && valor is int i ? i : 0;
+        public static int GetInt(string chave, int padrao = 0) => valores.TryGetValue(chave, out var valor) && valor is int i ? i : padrao;
 
         public static void SetFloat(string chave, float valor) => Guarda(chave, valor);
 

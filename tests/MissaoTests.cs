@@ -47,9 +47,11 @@ public class MissaoTests
     [Fact]
     public void PulsarForaDoObjetivo1NaoContaEAsteroidesParamEm20()
     {
-        var saida = Jogo.Roda("Jogo", Jogo.AteDialogo16, "mostra", "toca Jogador Pulsar12", "mostra", Jogo.VinteAsteroides, "espera 5.1",
-            Jogo.Onda, Jogo.Absorve("MiniAsteroide", 21, 21), "mostra");
+        var saida = Jogo.Roda("Jogo", Jogo.AteDialogo16, "mostra", "toca Jogador Pulsar12", "mostra", Jogo.Onda,
+            Jogo.Absorve("MiniAsteroide", 1, 21), "evento Onda TerminaEfeito", "espera 5.1", "mostra");
         Assert.Single(Regex.Matches(saida, "PULSARES COMPLETADA"));
+        // A 21st asteroid does not complete objective 5 again, so its dialogue still comes 5 s later.
+        Assert.Contains("dialogoTexto: \"Consegui obter detritos", saida);
         var slider = Jogo.Mostrados(saida, "missaoSlider");
         Assert.Equal(slider[0], slider[1]);
         Assert.Equal("missaoSlider\nslider 0", slider[2]);

@@ -17,6 +17,15 @@ public class VooTests
 
     static string Rotacao(string bloco) => Regex.Match(bloco, @"rotação \(.*\)").Value;
 
+    /// <summary>Where the ship points: its rotation applied to (0, 0, 1).</summary>
+    static float[] Frente(string bloco)
+    {
+        var g = Regex.Match(bloco, @"rotação \((\S+), (\S+), (\S+), (\S+)\)").Groups;
+        var q = new[] { 1, 2, 3, 4 }.Select(i => float.Parse(g[i].Value, CultureInfo.InvariantCulture)).ToArray();
+        float x = q[0], y = q[1], z = q[2], w = q[3];
+        return new[] { 2 * (x * z + w * y), 2 * (y * z - w * x), 1 - 2 * (x * x + y * y) };
+    }
+
     [Fact]
     public void TeclasDeVooSoRespondemDepoisDoPasso0()
     {
@@ -33,11 +42,13 @@ public class VooTests
             "tocaTraje: toca efeitoLigaPropulsor", "tocaEfeito: toca efeitoLigaTurbo", "efeitoBracoDireito: Turbo On = True",
             "efeitoBracoDireito: Turbo Off = False", "tocaEfeito: toca efeitoDesligaTurbo", "efeitoBracoDireito: Turbo On = False",
             "efeitoBracoDireito: Turbo Off = True", "fogoCombustor: desliga", "tocaTraje: toca efeitoDesligaPropulsor");
-        Assert.InRange(Rapidez(jogador[1]), 2000, 2600);
+        Assert.InRange(Rapidez(jogador[1]), 45, 51);
         Assert.NotEqual(Rotacao(jogador[1]), Rotacao(jogador[2]));
         Assert.Equal(Rotacao(jogador[2]), Rotacao(jogador[3]));
         Assert.NotEqual(Rotacao(jogador[3]), Rotacao(jogador[4]));
-        Assert.InRange(Rapidez(jogador[5]), 4000, 5100);
+        // A roll turns the ship about its own forward axis only.
+        Assert.All(Frente(jogador[3]).Zip(Frente(jogador[4])), f => Assert.Equal(f.First, f.Second, 0.01f));
+        Assert.InRange(Rapidez(jogador[5]), 95, 101);
         Assert.Equal(0, Rapidez(jogador[6]));
     }
 
@@ -45,9 +56,12 @@ public class VooTests
     public void CadaParadaApagaOFogoAoFimDaRampa()
     {
         var saida = Jogo.Roda("Jogo", Jogo.Passo0, Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 3",
-            Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 3");
+            Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 3", Jogo.Tecla("R"), "espera 1", Jogo.Tecla("R"), "espera 0.1",
+            Jogo.Tecla("R"), "espera 3", "mostra");
+        // Relit before the stop ramp ends, the ship cruises on with its fire lit.
         Assert.Equal(2, Regex.Matches(saida, "fogoCombustor: desliga").Count);
-        // The scene's start plays the shutdown clip once, then each stop plays it.
+        Assert.Contains("vertical=0.5", Jogo.Mostrado(saida, "Jogador"));
+        // The scene's start plays the shutdown clip once, then each completed stop plays it.
         Assert.Equal(3, Regex.Matches(saida, "tocaTraje: toca efeitoDesligaPropulsor").Count);
     }
 
