@@ -248,7 +248,7 @@ public class MissaoSystem : MonoBehaviour
                 missaoSlider.value = 0f;
             }
 
-            // 20 asteroids at 0.05 each reach 1.0, which starts the boss stage once, in objective 5.
+            // 20 asteroids at 0.05 each reach 1.0, which starts the boss stage.
             if (asteroidesColetados < 20)
             {
                 asteroidesColetados += 1;

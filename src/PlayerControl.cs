@@ -338,7 +338,7 @@ public class PlayerControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Idle drain is 1 per second, or 2 in turbo; an action still held keeps its own rate.
+    /// Idle drain is 1 per second, or 2 in turbo.
     /// </summary>
     void ResetaConsumoCombustivel()
     {
