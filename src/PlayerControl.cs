@@ -200,15 +200,15 @@ public class PlayerControl : MonoBehaviour
     }
 
     // gira o player ao apertar o botão para segurar
-    public void GirarJogador(float botaoUPDOWN, float botaoLEFTRIGHT)
+    public void GirarJogador(float botaoLEFTRIGHT, float botaoUPDOWN)
     {
         if (!modoTurbo)
         {
-            novoGiro = new Vector2(botaoUPDOWN * sensibilidadeVertical, botaoLEFTRIGHT * sensibilidadeHorizontal);
+            novoGiro = new Vector2(botaoLEFTRIGHT * sensibilidadeVertical, botaoUPDOWN * sensibilidadeHorizontal);
         }
         else
         {
-            novoGiro = new Vector2(botaoUPDOWN * sensibilidadeVertical * 2, botaoLEFTRIGHT * sensibilidadeHorizontal * 2);
+            novoGiro = new Vector2(botaoLEFTRIGHT * sensibilidadeVertical * 2, botaoUPDOWN * sensibilidadeHorizontal * 2);
         }
     }
 
