@@ -51,7 +51,7 @@ public class DialogoSystem : MonoBehaviour {
     /// Set once the turbo objective has been credited, so later turbo presses at step 4 do not
     /// count again.
     /// </summary>
-    private bool espacoPrimeiraVez;
+    private bool turboPrimeiraVez;
 
     /// <summary>
     /// The countdown uses Time.deltaTime inside FixedUpdate, which Unity reports as the fixed
@@ -597,12 +597,12 @@ public class DialogoSystem : MonoBehaviour {
 
     public void TurboPressionado() {
         // Only counts while the tutorial waits at step 4, and only the first time.
-        if(dialogoAtual == 4 && espacoPrimeiraVez == false) {
+        if(dialogoAtual == 4 && turboPrimeiraVez == false) {
             avisosTexto.text = "MISSÃO ATIVAR TURBO COMPLETADA!";
             animAvisos.Play("Fade In Avisos");
             sistemaServidor.sistemaSom.ObjetivoConcluido();
             sistemaMissoes.PodePreencher();
-            espacoPrimeiraVez = true;
+            turboPrimeiraVez = true;
         }
     }
 
