@@ -105,7 +105,7 @@ public class DialogoSystem : MonoBehaviour {
                    ApareceAmigo();
                    // Each case shows one line through DialogosDaMissao and then stores the next
                    // step; the line index and the step number drift apart from step 4 on, because
-                   // line 4 is never shown.
+                   // line 4 is shown by MissaoSystem, not by a step.
                    DialogosDaMissao(0);
                    dialogoAtual = 1;
                    InformeTexto(1);
@@ -296,8 +296,8 @@ public class DialogoSystem : MonoBehaviour {
             }
             case 4: {
                 AlinhaTextoEsquerda();
-                // Index 4 is never passed by the BotaoPressionado flow shown, so this line and
-                // MissaoUI(5) are only reachable through a direct call.
+                // Index 4 is not a dialogue step: MissaoSystem shows this line 5 seconds after
+                // the turbo objective is done.
                 dialogoTexto.text = "PInicialmente achei que seria mais difícil pilotar essa pele estelar, mas parece realmente parte de mim. O universo é realmente algo fenomenal.";
                 MissaoUI(5);
                 break;
