@@ -93,7 +93,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 position;
-        public Quaternion rotation = Quaternion.identity;
+        internal Quaternion rotation = Quaternion.identity;
         public Vector3 forward => rotation * new Vector3(0, 0, 1);
         public Vector3 right => rotation * new Vector3(1, 0, 0);
 

@@ -54,7 +54,7 @@ namespace UnityEngine
 
     public struct Quaternion
     {
-        public float x, y, z, w;
+        internal float x, y, z, w;
 
         internal Quaternion(float x, float y, float z, float w)
         {
